@@ -103,7 +103,7 @@ namespace UnitedUI
         /// <summary>
         /// 채널 레지스터 값
         /// </summary>
-        public static MonitorData MonData { get; set; }
+        public static MonitorData MonData { get; set; } = new MonitorData();
 
         /// <summary>
         /// 퍼센트 값에 Even 값만 표시할지 여부
@@ -123,12 +123,12 @@ namespace UnitedUI
         /// <summary>
         /// 터치 로그
         /// </summary>
-        public static MonitoringLog TouchLog { get; set; } = new MonitoringLog();
+        public static MonitoringLog TouchLog { get; set; } = new MonitoringLog("Touch");
 
         /// <summary>
         /// Percent 로그
         /// </summary>
-        public static MonitoringLog PercentLog { get; set; } = new MonitoringLog();
+        public static MonitoringLog PercentLog { get; set; } = new MonitoringLog("Percent");
 
         /// <summary>
         /// BIST Form

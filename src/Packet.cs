@@ -335,9 +335,8 @@ namespace UnitedUI
                 // Reg Lock
                 case "TH": m_PKKind = Kinds.TestSetLock; break;
 
-                // The kind is left unchanged here, and since the field starts at 0, unknown
-                // headers are later handled as RegReadBaseInfo.
-                default: m_bPKData = false; break;
+                // An unknown header is no packet: its kind is None, so _set_pk does nothing with it.
+                default: m_bPKData = false; m_PKKind = Kinds.None; break;
             }
         }
 

@@ -1,0 +1,34 @@
+using System;
+using System.Windows.Forms;
+
+namespace UnitedUI
+{
+    /// <summary>
+    /// 모니터링 주기 읽기/쓰기
+    /// </summary>
+    class FormSetMonInterval : FormReadWrite
+    {
+        public FormSetMonInterval() : base("Monitoring Interval", "Interval (ms, 4 hex)", Packet.Kinds.MonReadMonInterval, Packet.Kinds.MonSetMonInterval) { }
+
+        /// <summary>
+        /// 모니터링 주기 표시
+        /// </summary>
+        public void DisplayMonInterval(ushort interval)
+        {
+            ShowValue(interval, "ms");
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            Define.FrmChangeMonInterval = this;
+            Define.GV.delDisplayMonInterval = DisplayMonInterval;
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            Define.FrmChangeMonInterval = null;
+            base.OnFormClosed(e);
+        }
+    }
+}
