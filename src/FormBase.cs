@@ -47,6 +47,23 @@ namespace UnitedUI
         }
 
         /// <summary>
+        /// Define 슬롯과 표시 delegate 연결 while the handle exists; open false clears the slot
+        /// </summary>
+        protected virtual void Link(bool open) { }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            Link(true);
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            Link(false);
+            base.OnFormClosed(e);
+        }
+
+        /// <summary>
         /// 요청 송신 through FormMain
         /// </summary>
         protected static void Send(params object[] args)
@@ -63,7 +80,7 @@ namespace UnitedUI
         protected TextBox m_tbValue;
         protected Label m_lbValue;
 
-        public FormReadWrite(string title, string label, Packet.Kinds read, Packet.Kinds write) : base(title, 330, 70)
+        public FormReadWrite(string title, string label, Packet.Kinds read, Packet.Kinds write) : base(title, 420, 70)
         {
             m_tbValue = AddText(label, 60);
             AddButton("Read", () => Send(read));

@@ -64,26 +64,11 @@ namespace UnitedUI
             ShowTests();
         }
 
-        /// <summary>
-        /// Define 슬롯과 표시 delegate 연결; open false clears the slot
-        /// </summary>
-        protected virtual void Link(bool open)
+        protected override void Link(bool open)
         {
             Define.FrmBist = open ? this : null;
             Define.GV.delDisplayBistResult = DisplayBistResult;
             Define.GV.delDisplayBistOptions = DisplayBistOptions;
-        }
-
-        protected override void OnHandleCreated(EventArgs e)
-        {
-            base.OnHandleCreated(e);
-            Link(true);
-        }
-
-        protected override void OnFormClosed(FormClosedEventArgs e)
-        {
-            Link(false);
-            base.OnFormClosed(e);
         }
     }
 }

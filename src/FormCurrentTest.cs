@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 
 namespace UnitedUI
@@ -42,18 +41,11 @@ namespace UnitedUI
             m_lbCurrent.Text = $"Current: {data} uA";
         }
 
-        protected override void OnHandleCreated(EventArgs e)
+        protected override void Link(bool open)
         {
-            base.OnHandleCreated(e);
-            Define.FrmCurrentTest = this;
+            Define.FrmCurrentTest = open ? this : null;
             Define.GV.delDisplayCommandResult = DisplayCommandResult;
             Define.GV.delDisplayMonCurrent = DisplayMonCurrent;
-        }
-
-        protected override void OnFormClosed(FormClosedEventArgs e)
-        {
-            Define.FrmCurrentTest = null;
-            base.OnFormClosed(e);
         }
     }
 }

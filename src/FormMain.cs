@@ -33,7 +33,7 @@ namespace UnitedUI
         TextBox m_tbRegCnt, m_tbRegs, m_tbAddr, m_tbVal, m_tbWrite, m_tbRelay;
         #endregion
 
-        public FormMain() : base($"UnitedUI {Define.Version} - {Define.LoginId}", 760, 720)
+        public FormMain() : base($"UnitedUI {Define.Version} - {Define.LoginId}", 760, 600)
         {
             StartPosition = FormStartPosition.CenterScreen;
             m_cbPort = Add(new ComboBox { Width = 140 });

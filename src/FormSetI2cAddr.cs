@@ -1,6 +1,3 @@
-using System;
-using System.Windows.Forms;
-
 namespace UnitedUI
 {
     /// <summary>
@@ -21,17 +18,10 @@ namespace UnitedUI
             m_tbValue.Text = chipId;
         }
 
-        protected override void OnHandleCreated(EventArgs e)
+        protected override void Link(bool open)
         {
-            base.OnHandleCreated(e);
-            Define.FrmSetI2cAddr = this;
+            Define.FrmSetI2cAddr = open ? this : null;
             Define.GV.delDisplayChipId = DisplayChipId;
-        }
-
-        protected override void OnFormClosed(FormClosedEventArgs e)
-        {
-            Define.FrmSetI2cAddr = null;
-            base.OnFormClosed(e);
         }
     }
 }

@@ -1,6 +1,3 @@
-using System;
-using System.Windows.Forms;
-
 namespace UnitedUI
 {
     /// <summary>
@@ -18,17 +15,10 @@ namespace UnitedUI
             ShowValue(speed, "kHz");
         }
 
-        protected override void OnHandleCreated(EventArgs e)
+        protected override void Link(bool open)
         {
-            base.OnHandleCreated(e);
-            Define.FrmChangeI2cSpeed = this;
+            Define.FrmChangeI2cSpeed = open ? this : null;
             Define.GV.delDisplaySpeed = DisplaySpeed;
-        }
-
-        protected override void OnFormClosed(FormClosedEventArgs e)
-        {
-            Define.FrmChangeI2cSpeed = null;
-            base.OnFormClosed(e);
         }
     }
 }

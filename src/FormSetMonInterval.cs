@@ -1,6 +1,3 @@
-using System;
-using System.Windows.Forms;
-
 namespace UnitedUI
 {
     /// <summary>
@@ -18,17 +15,10 @@ namespace UnitedUI
             ShowValue(interval, "ms");
         }
 
-        protected override void OnHandleCreated(EventArgs e)
+        protected override void Link(bool open)
         {
-            base.OnHandleCreated(e);
-            Define.FrmChangeMonInterval = this;
+            Define.FrmChangeMonInterval = open ? this : null;
             Define.GV.delDisplayMonInterval = DisplayMonInterval;
-        }
-
-        protected override void OnFormClosed(FormClosedEventArgs e)
-        {
-            Define.FrmChangeMonInterval = null;
-            base.OnFormClosed(e);
         }
     }
 }
