@@ -21,29 +21,29 @@ namespace UnitedUI
         /// <summary>
         /// 컨트롤 추가; newLine starts the next control on a new line
         /// </summary>
-        protected T Add<T>(T ctl, bool newLine = false, Control parent = null) where T : Control
+        protected T Add<T>(T ctl, bool newLine = false) where T : Control
         {
-            (parent ?? m_flow).Controls.Add(ctl);
-            if (newLine) ((FlowLayoutPanel)(parent ?? m_flow)).SetFlowBreak(ctl, true);
+            m_flow.Controls.Add(ctl);
+            m_flow.SetFlowBreak(ctl, newLine);
             return ctl;
         }
 
-        protected Button AddButton(string text, Action click, bool newLine = false, Control parent = null)
+        protected Button AddButton(string text, Action click, bool newLine = false)
         {
-            var btn = Add(new Button { Text = text, AutoSize = true }, newLine, parent);
+            var btn = Add(new Button { Text = text, AutoSize = true }, newLine);
             btn.Click += (s, e) => click();
             return btn;
         }
 
-        protected TextBox AddText(string label, int width, string text = "", Control parent = null)
+        protected TextBox AddText(string label, int width, string text = "")
         {
-            Add(new Label { Text = label, AutoSize = true, Margin = new Padding(3, 8, 0, 0) }, false, parent);
-            return Add(new TextBox { Width = width, Text = text }, false, parent);
+            AddLabel(label);
+            return Add(new TextBox { Width = width, Text = text });
         }
 
-        protected Label AddLabel(string text, bool newLine = false, Control parent = null)
+        protected Label AddLabel(string text, bool newLine = false)
         {
-            return Add(new Label { Text = text, AutoSize = true, Margin = new Padding(3, 8, 3, 0) }, newLine, parent);
+            return Add(new Label { Text = text, AutoSize = true, Margin = new Padding(3, 8, 3, 0) }, newLine);
         }
 
         /// <summary>

@@ -109,7 +109,7 @@ static class JigStandIn
                 if (m_percent) for (int ch = 0; ch < 9; ch++) Send("RP", Percent(ch));
                 if (m_percentOne) Send("RO", Percent(0));
                 if (m_rnd.Next(20) == 0) m_alarms |= 1 << m_rnd.Next(4);
-                if (m_exp || m_dtr) Send("RU", Convert.ToString(m_alarms | 16, 2).Substring(1));
+                if (m_exp || m_dtr) Send("RU", Convert.ToString(m_alarms & ((m_exp ? 12 : 0) | (m_dtr ? 3 : 0)) | 16, 2).Substring(1));
                 if (m_mfm)
                 {
                     m_mfmNo = m_mfmNo % 13 + 1;
