@@ -54,8 +54,9 @@ namespace UnitedUI
             AddCheck("Touch", on => SendPacket(Kinds.RegMonTouch, on));
             AddCheck("Percent", on => SendPacket(Kinds.RegMonPercent, on));
             AddCheck("Percent 1ch", on => SendPacket(Kinds.RegMonPercentOneCh, on));
-            m_chkExp = AddCheck("EXP alarm", on => SendPacket(Kinds.RegMonAlarm, m_chkExp.Checked, m_chkDtr.Checked));
-            m_chkDtr = AddCheck("DTR alarm", on => SendPacket(Kinds.RegMonAlarm, m_chkExp.Checked, m_chkDtr.Checked));
+            Action<bool> alarm = on => SendPacket(Kinds.RegMonAlarm, m_chkExp.Checked, m_chkDtr.Checked);
+            m_chkExp = AddCheck("EXP alarm", alarm);
+            m_chkDtr = AddCheck("DTR alarm", alarm);
             AddCheck("MFM", on => { Define.MonMfm = on; SendPacket(Kinds.RegMonMfm, on); }, true);
             AddCheck("Log", on => Define.GV.gMonLogEnabled = on);
             var cbLog = Add(new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 80 });
