@@ -694,20 +694,20 @@ namespace UnitedUI
                 case Kinds.RegMonTouch:
                     // These kinds take one bool that turns monitoring on or off, sent as "E" or
                     // "D".
-                    dt = ((bool)args[1] == true) ? "E" : "D";
+                    dt = (bool)args[1] ? "E" : "D";
                     break;
 
                 //데이터 = 인수[1], 인수[2]
                 case Kinds.RegMonAlarm:
-                    dt = ((bool)args[1] == true) ? "E" : "D";
-                    dt += ((bool)args[2] == true) ? "E" : "D";
+                    dt = (bool)args[1] ? "E" : "D";
+                    dt += (bool)args[2] ? "E" : "D";
                     break;
 
                 //데이터 = 인수[1], 인수[2], 인수[3]
                 case Kinds.TestSetLock:
-                    dt = ((bool)args[1] == true) ? "E" : "D";
-                    dt += ((bool)args[2] == true) ? "E" : "D";
-                    dt += ((bool)args[3] == true) ? "E" : "D";
+                    dt = (bool)args[1] ? "E" : "D";
+                    dt += (bool)args[2] ? "E" : "D";
+                    dt += (bool)args[3] ? "E" : "D";
                     break;
                 // No data is added for this kind, so the packet is only the header between the
                 // markers. Kinds not listed here also send no data.
@@ -719,15 +719,12 @@ namespace UnitedUI
             }
 
             //2. 패킷 조합하여 리턴
-            return "@" + m_dicPacket.ElementAt((int)args[0]).Key + dt + "#";
+            return "@" + m_dicPacket.ElementAt((int)kind).Key + dt + "#";
         }
 
         public static string GetSendPacketHeader(params object[] args)
         {
-            var kind = (Kinds)args[0];
-
-            // The same position lookup as GetSendPacketString. The local kind is only cast, so a
-            // wrong type in args[0] throws before the lookup.
+            // The same position lookup as GetSendPacketString.
             return "@" + m_dicPacket.ElementAt((int)args[0]).Key;
         }
 
