@@ -118,7 +118,7 @@ namespace UnitedUI
         /// <summary>
         /// 스레시홀드 값
         /// </summary>
-        public static double[] Threshold { get; set; } = new double[9];
+        public static double[] Threshold { get; set; } = new double[MAX_CH_CNT];
 
         /// <summary>
         /// 터치 로그

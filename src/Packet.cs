@@ -66,7 +66,7 @@ namespace UnitedUI
         /// <summary>
         /// 모니터링 패킷 MFM 값
         /// </summary>
-        string[] m_asMfmData = new string[9];
+        string[] m_asMfmData = new string[Define.MAX_CH_CNT];
 
         /// <summary>
         /// 성공 실패 리턴 문자열
@@ -387,7 +387,7 @@ namespace UnitedUI
                             // so it needs at least 74 characters. A shorter string throws partway
                             // through the loop, and the fields already read have by then been sent
                             // to MonData.
-                            for (int i = 0; i < 9; i++)
+                            for (int i = 0; i < Define.MAX_CH_CNT; i++)
                             {
                                 m_asMfmData[i] = m_sData.Substring(2 + i * 8, 8);
                                 Define.MonData.SetMfmData(i, m_iMfmNo, m_asMfmData[i]);
@@ -743,7 +743,7 @@ namespace UnitedUI
         {
             string temp = "";
             string temp2 = "";
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < Define.MAX_CH_CNT; i++)
             {
                 ChannelData cd = Define.MonData.GetData(i);
 
