@@ -59,7 +59,7 @@ namespace UnitedUI
         /// <summary>
         /// 버전 문자열
         /// </summary>
-        public static string Version { get; } = $"V1.31";
+        public static string Version { get; } = "V1.31";
 
         /// <summary>
         /// COM 포트 이름

@@ -418,7 +418,7 @@ namespace UnitedUI
                             {
                                 m_sSucc = "S";
                                 m_sRegData = m_sData.Substring(2);
-                            };
+                            }
                             Define.RegControl.SetVals(m_iRCnt, m_sRegData);
                         }
                         catch (Exception ex)
