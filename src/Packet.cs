@@ -741,8 +741,8 @@ namespace UnitedUI
         /// </summary>
         private void DoLog()
         {
-            string temp = "";
-            string temp2 = "";
+            string percentLine = "";
+            string touchLine = "";
             for (int i = 0; i < Define.MAX_CH_CNT; i++)
             {
                 ChannelData cd = Define.MonData.GetData(i);
@@ -751,24 +751,24 @@ namespace UnitedUI
                 {
                     if (Define.GV.gMonLogEnabled)
                     {
-                        temp2 += cd.Touch ? " 1" : " 0";
-                        temp += " " + cd.Percent;
+                        touchLine += cd.Touch ? " 1" : " 0";
+                        percentLine += " " + cd.Percent;
                     }
                 }
                 else if (Define.MonDataDisplay == Define.EMonDataDisplay.Touch)
                 {
-                    temp2 += cd.Touch ? " 1" : " 0";
+                    touchLine += cd.Touch ? " 1" : " 0";
                 }
             }
 
             if (Define.MonDataDisplay == Define.EMonDataDisplay.ALL)
             {
-                Define.TouchLog.Print(temp2);
-                Define.PercentLog.Print(temp);
+                Define.TouchLog.Print(touchLine);
+                Define.PercentLog.Print(percentLine);
             }
             else if (Define.MonDataDisplay == Define.EMonDataDisplay.Touch)
             {
-                Define.TouchLog.Print(temp2);
+                Define.TouchLog.Print(touchLine);
             }
         }
     }
